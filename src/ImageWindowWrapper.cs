@@ -200,7 +200,7 @@ public class ImageWindowWrapper
     /// <param name="location">Zoomed center point</param>
     public void ZoomIn(Point location)
     {
-        double current = m_imageWindow.GetMagnification();
+        double current = m_imageWindow.GetMagnification;
         // The result is clamped to [ZoomMin, ZoomMax]. With the default rate 0.1, 2.0 becomes 2.2
         // and 16.0 stays 16.0. ZoomIn followed by ZoomOut does not return the start value: 2.0
         // gives 2.2, then 1.98.
@@ -223,7 +223,7 @@ public class ImageWindowWrapper
     /// <param name="location">Zoomed center point</param>
     public void ZoomOut(Point location)
     {
-        double current = m_imageWindow.GetMagnification();
+        double current = m_imageWindow.GetMagnification;
 
         // With a rate above 1 the product is negative, and the lower clamp catches it. For
         // example, 2.0*(1-1.5) = -1 becomes 0.01.
@@ -355,7 +355,7 @@ public class ImageWindowWrapper
 
     private void OnMagnificationChanged(EventArgs e)
     {
-        double current = m_imageWindow.GetMagnification();
+        double current = m_imageWindow.GetMagnification;
         // The event fires only when the value differs from the last one reported. m_mag starts at
         // -1, so the first call fires unless the magnification is -1.
         if (current != m_mag)

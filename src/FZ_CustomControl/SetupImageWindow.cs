@@ -202,7 +202,7 @@ namespace FZ_CustomControl {
 		public void ClearGraphics() {
 			if ( graphic_obj != null) {
 				var brush = new SolidBrush(Color.Black);
-				Graphic.FillRectangle(brush, 0, 0, ImageGraphic.Width, ImageGraphic.Height);
+				Graphic.FillRectangle(brush, 0, 0, Width, Height);
 			}
 		}
 

@@ -44,6 +44,9 @@ namespace FZ_CustomControl
             // Registered on the inner TextBox so Tab reaches txtZoomScale_KeyDown (see
             // txtZoomScale_PreviewKeyDown) instead of being used for focus navigation.
             this.txtZoomScale.TextBox.PreviewKeyDown += new PreviewKeyDownEventHandler(txtZoomScale_PreviewKeyDown);
+            // Mono sizes a hosted TextBox by its text, down to 1 px while it is empty; this keeps the
+            // designed width.
+            this.txtZoomScale.TextBox.MinimumSize = new Size(70, 0);
             isXP = (System.Environment.OSVersion.Platform != PlatformID.WinCE);
         }
 
@@ -113,6 +116,7 @@ namespace FZ_CustomControl
                     imgMain.Target.HandModeMouseLeave -= new EventHandler(imgMain_MouseLeave);
                     imgMain.Target.HandModeMouseMove -= new MouseEventHandler(imgMain_MouseMove);
                     imgMain.Target.DisplayUpdate -= new EventHandler(RefreshImagePanel);
+                    imgMain.Target.DisplayUpdate -= new EventHandler(imgMain_DisplayUpdate);
                     imgMain.Target.Resize -= new EventHandler(ResizeImageWindow);
                     imgMain.Target.VisibleChanged -= new EventHandler(imgMain_VisibleChanged);
                     imgMain.Target.EnabledChanged -= new EventHandler(imgMain_EnabledChanged);
@@ -129,6 +133,7 @@ namespace FZ_CustomControl
                     imgMain.Target.HandModeMouseLeave += new EventHandler(imgMain_MouseLeave);
                     imgMain.Target.HandModeMouseMove += new MouseEventHandler(imgMain_MouseMove);
                     imgMain.Target.DisplayUpdate += new EventHandler(RefreshImagePanel);
+                    imgMain.Target.DisplayUpdate += new EventHandler(imgMain_DisplayUpdate);
                     imgMain.Target.Resize += new EventHandler(ResizeImageWindow);
                     imgMain.Target.VisibleChanged += new EventHandler(imgMain_VisibleChanged);
                     imgMain.Target.EnabledChanged += new EventHandler(imgMain_EnabledChanged);
@@ -140,7 +145,7 @@ namespace FZ_CustomControl
                     btnMoveRight.Location = new Point(imgMain.Target.Width - btnMoveRight.Width - 3, (imgMain.Target.Height - btnMoveLeft.Height) / 2);
                     btnMoveUp.Location = new Point((imgMain.Target.Width - btnMoveUp.Width) / 2, 3);
                     btnMoveDown.Location = new Point((imgMain.Target.Width - btnMoveDown.Width) / 2, imgMain.Target.Height - btnMoveDown.Height - 3);
-                    this.SetScaleText(imgMain.Target.GetMagnification());
+                    this.SetScaleText(imgMain.Target.GetMagnification);
                 }
 
                 // The order matters. HandMode is pushed to the new target first, then the buttons
@@ -415,7 +420,7 @@ namespace FZ_CustomControl
 
         private void imgMain_MagnificationChanged(object sender, EventArgs e)
         {
-            this.SetScaleText(imgMain.Target.GetMagnification());
+            this.SetScaleText(imgMain.Target.GetMagnification);
         }
 
         private void txtZoomScale_KeyDown(object sender, KeyEventArgs e)
@@ -424,7 +429,7 @@ namespace FZ_CustomControl
             {
                 if (IsBinding())
                 {
-                    imgMain.Target.Focus();
+                    imgMain.Target.Select();
                 }
             }
         }
@@ -480,7 +485,7 @@ namespace FZ_CustomControl
             if (IsBinding())
             {
                 double scale = Convert.ToDouble(txtZoomScale.Text) / 100;
-                double curScale = imgMain.Target.GetMagnification();
+                double curScale = imgMain.Target.GetMagnification;
                 // Typed zooms are anchored on the centre of the image window, the same anchor the
                 // zoom buttons use.
                 Point anker = new Point(imgMain.Target.Width / 2, imgMain.Target.Height / 2);
@@ -640,7 +645,7 @@ namespace FZ_CustomControl
 
                 if (IsBinding())
                 {
-                    SetScaleText(imgMain.Target.GetMagnification());
+                    SetScaleText(imgMain.Target.GetMagnification);
                 }
             }
             // Tooltips and the scale text are set before the base load. The zoom is reset

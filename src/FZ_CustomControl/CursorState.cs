@@ -1,0 +1,12 @@
+namespace FZ_CustomControl
+{
+	/// <summary>
+	/// The cursor an image window shows: the default arrow, the open hand, or the gripping hand.
+	/// </summary>
+	public enum CursorState
+	{
+		Default,
+		Hand,
+		Grip,
+	}
+}
