@@ -25,12 +25,18 @@ public class SetupImageWindowTests
 			{
 				w.ClearGraphics();
 				w.DrawRectangle(10, 10, 50, 40);
+				w.DrawLine(60, 100, 100, 100);
+				w.DrawCircle(150, 60, 20);
 			};
 			Bitmap shot = Host.Shot(w);
 			// Image (10, 10) is control (40, 30) at zoom 2; (50, 40) is (120, 90).
 			Assert.True(IsRed(shot.GetPixel(80, 30)));
 			Assert.True(IsRed(shot.GetPixel(40, 60)));
 			Assert.True(IsRed(shot.GetPixel(120, 60)));
+			// The line runs at y 210 from x 140 to 220; the circle, centred on (320, 130), has radius 40.
+			Assert.True(IsRed(shot.GetPixel(180, 210)));
+			Assert.True(IsRed(shot.GetPixel(320, 90)));
+			Assert.True(IsRed(shot.GetPixel(315, 130)));
 			Assert.Equal(Color.FromArgb(0, 0, 0), shot.GetPixel(80, 60));
 			Assert.Equal(Color.FromArgb(0, 0, 0), shot.GetPixel(300, 200));
 		}

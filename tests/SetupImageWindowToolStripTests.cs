@@ -131,17 +131,18 @@ public class SetupImageWindowToolStripTests
 			Host.Raise(right, "OnMouseDown", Host.Mouse(MouseButtons.Left, 5, 5));
 			System.Windows.Forms.Timer timer = Item<System.Windows.Forms.Timer>(host, "timerPushButton");
 			Assert.Equal(500, timer.Interval);
-			DateTime end = DateTime.Now.AddMilliseconds(850);
-			while (DateTime.Now < end)
+			// The first step comes after 500 ms, then one each 100 ms: three steps take 700 ms.
+			DateTime start = DateTime.Now;
+			while (w.origin.X > 20 - 3 * 5 && DateTime.Now < start.AddSeconds(5))
 			{
 				Application.DoEvents();
-				Thread.Sleep(10);
+				Thread.Sleep(5);
 			}
+			Assert.Equal(20 - 3 * 5, w.origin.X);
+			Assert.True(DateTime.Now - start >= TimeSpan.FromMilliseconds(690));
 			Assert.Equal(100, timer.Interval);
 			Host.Raise(right, "OnMouseUp", Host.Mouse(MouseButtons.Left, 50, 50));
 			Assert.False(timer.Enabled);
-			// The first step after 500 ms, then one each 100 ms: about four steps of 5 px.
-			Assert.InRange(w.origin.X, 20 - 30, 20 - 10);
 		}
 	}
 
