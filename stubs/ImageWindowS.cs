@@ -63,11 +63,11 @@ namespace FZ_FormBase
 		/// </summary>
 		public double GetMagnification()
 		{
-			Image image = UnitImage();
 			if (m_magnification > 0)
 			{
 				return m_magnification;
 			}
+			Image image = UnitImage();
 			if (image == null)
 			{
 				return 1;
