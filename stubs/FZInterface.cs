@@ -82,7 +82,8 @@ public static class FZInterface
 	}
 
 	/// <summary>
-	/// Registers a parameter; one the user may not edit (editable false) also refuses writes.
+	/// Registers a parameter; one the user may not edit (editable false) also refuses writes, and
+	/// one with a null value is set-only: reading it throws until a value is written.
 	/// </summary>
 	public static void AddParameter(DATATYPE type, int unitNo, string ident, object value, string listedName, bool editable, bool variableAssigned)
 	{

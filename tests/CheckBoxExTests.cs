@@ -63,10 +63,26 @@ public class CheckBoxExTests
 	}
 
 	[Fact]
-	public void WriteRulesFailedWriteRevertsRedAndValueOnEqualToValueOffUnchecks()
+	public void WriteRulesFailedWriteRevertsRedValueOnEqualToValueOffUnchecksAndFailedReadsLeaveWritesOn()
 	{
 		FZInterface.AddParameter(DATATYPE.UnitData, 0, "ReadOnlyParam", 1, "", false, false);
 		FZInterface.AddParameter(DATATYPE.UnitData, 0, "SameParam", 3, "", true, false);
+		// Set-only parameters: with no value, reading them throws.
+		FZInterface.AddParameter(DATATYPE.UnitData, 0, "SetOnlyParam", null, "", true, false);
+		FZInterface.AddParameter(DATATYPE.UnitData, 0, "SetOnlyParam2", null, "", true, false);
+		using (var host = new Host())
+		{
+			// The read fails on the form's Load, then on the first UpdateTargetData; clicks still write.
+			host.Box.DataIdent = "SetOnlyParam";
+			host.Show();
+			Host.Raise(host.Box, "OnClick", EventArgs.Empty);
+			Assert.Equal(1, Stored("SetOnlyParam"));
+
+			host.Box.DataIdent = "SetOnlyParam2";
+			host.Box.UpdateTargetData();
+			Host.Raise(host.Box, "OnClick", EventArgs.Empty);
+			Assert.Equal(0, Stored("SetOnlyParam2"));
+		}
 		using (var host = new Host())
 		{
 			host.Box.DataIdent = "ReadOnlyParam";

@@ -55,11 +55,15 @@ namespace FZ_CustomControl
         /// </summary> 
         protected override void Dispose(bool disposing)
         {
-            // components is never assigned in this class, so only the base disposal runs unless a
-            // subclass sets it.
+            // components is never assigned in this class, so it is disposed only when a subclass
+            // sets it. The context menu made in the constructor is always disposed.
             if ((disposing) && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                this.menu.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -275,9 +279,6 @@ namespace FZ_CustomControl
 				try
 				{
 					GetDataProc();
-					// This runs only if GetDataProc did not throw. After a failed read the menu
-					// item keeps its old identifier, which menu_Popup uses for its lookup.
-					this.menuDataIdent.DataIdent = this.dataIdent;
 				}
 				catch
 				{
@@ -285,6 +286,9 @@ namespace FZ_CustomControl
 				}
 				finally
 				{
+					// Also after a failed read, the menu item takes the new identifier, which
+					// menu_Popup uses for its lookup.
+					this.menuDataIdent.DataIdent = this.dataIdent;
 					this.StopValueChangeEvent = restoreValue;
 				}
 				
@@ -364,14 +368,20 @@ namespace FZ_CustomControl
 		{
 			try
 			{
-				// On the first call, writes are suppressed during the read and enabled afterwards.
-				// Later calls keep the current flag. If writes are enabled, a changed state goes
-				// through OnCheckStateChanged.
+				// On the first call, writes are suppressed during the read and enabled afterwards,
+				// also when the read fails. Later calls keep the current flag. If writes are enabled,
+				// a changed state goes through OnCheckStateChanged.
 				if ( this.runOnce == 0 )
 				{
 					this.StopValueChangeEvent = true;
-					this.GetDataProc();
-					this.StopValueChangeEvent = false;
+					try
+					{
+						this.GetDataProc();
+					}
+					finally
+					{
+						this.StopValueChangeEvent = false;
+					}
 					this.runOnce = 1;
 				}
 				else
@@ -645,9 +655,16 @@ namespace FZ_CustomControl
 				}
 				else
 				{
-					// Forms that fail verifyFusionForm read the value here and then enable writes.
-					this.GetDataProc();
-					this.StopValueChangeEvent = false;
+					// Forms that fail verifyFusionForm read the value here and then enable writes,
+					// also when the read fails.
+					try
+					{
+						this.GetDataProc();
+					}
+					finally
+					{
+						this.StopValueChangeEvent = false;
+					}
 				}
 				this.RefreshStateBackColor();
 				this.RefreshDefaultBackColor(false);
@@ -856,12 +873,13 @@ namespace FZ_CustomControl
 			// If the form is not acquired, register the ParentChanged event.
 			ctrlSearch = this.Parent;
 
-			// If no form was found, every ancestor gets a ParentChanged hook, so the search runs
+			// If no form was found, every ancestor gets one ParentChanged hook, so the search runs
 			// again when the chain is later attached to a form.
 			if ( this.parentForm == null )
 			{
 				while ( ctrlSearch != null )
 				{
+					ctrlSearch.ParentChanged -= new EventHandler( this.GetParentForm );
 					ctrlSearch.ParentChanged += new EventHandler( this.GetParentForm );
 					ctrlSearch = ctrlSearch.Parent;
 				}

@@ -44,6 +44,7 @@ namespace FZ_CustomControl
 			}
 			for (Control ctrlSearch = this.Parent; this.parentForm == null && ctrlSearch != null; ctrlSearch = ctrlSearch.Parent)
 			{
+				ctrlSearch.ParentChanged -= new EventHandler(this.GetParentForm);
 				ctrlSearch.ParentChanged += new EventHandler(this.GetParentForm);
 			}
 		}

@@ -203,6 +203,7 @@ namespace FZ_CustomControl {
 			if ( graphic_obj != null) {
 				var brush = new SolidBrush(Color.Black);
 				Graphic.FillRectangle(brush, 0, 0, Width, Height);
+				brush.Dispose();
 			}
 		}
 
@@ -227,13 +228,13 @@ namespace FZ_CustomControl {
 		/// </summary>
 		public void DrawFigureHandle(Figure fig) {
 
-			var b1 = new SolidBrush(Color.Gray);
-			var p1 = new Pen(Color.Black, 2);
-
 			Graphics g;
 			if ((g = Graphic) == null) {
 				return;
 			}
+
+			var b1 = new SolidBrush(Color.Gray);
+			var p1 = new Pen(Color.Black, 2);
 
 			const int handleSize = 14;
 			int selectedPoint = -1;
@@ -478,6 +479,7 @@ namespace FZ_CustomControl {
 			// on light and dark images. Its size is fixed in screen pixels and does not follow the
 			// zoom.
 			case FIG_TYPE.CROSS:					// ×形な図形の描画
+				p.Dispose();
 				p = new Pen(Color.White);
 				Graphic.DrawLine(p, fixpos_x(fig.Cross.x) - 10, fixpos_y(fig.Cross.y) - 1, fixpos_x(fig.Cross.x) + 10, fixpos_y(fig.Cross.y) - 1);
 				Graphic.DrawLine(p, fixpos_x(fig.Cross.x) - 10, fixpos_y(fig.Cross.y), fixpos_x(fig.Cross.x) + 10, fixpos_y(fig.Cross.y));
@@ -485,6 +487,7 @@ namespace FZ_CustomControl {
 				Graphic.DrawLine(p, fixpos_x(fig.Cross.x) - 1, fixpos_y(fig.Cross.y) - 10, fixpos_x(fig.Cross.x) - 1, fixpos_y(fig.Cross.y) + 10);
 				Graphic.DrawLine(p, fixpos_x(fig.Cross.x), fixpos_y(fig.Cross.y) - 10, fixpos_x(fig.Cross.x), fixpos_y(fig.Cross.y) + 10);
 				Graphic.DrawLine(p, fixpos_x(fig.Cross.x) + 1, fixpos_y(fig.Cross.y) - 10, fixpos_x(fig.Cross.x) + 1, fixpos_y(fig.Cross.y) + 10);
+				p.Dispose();
 				p = new Pen(Color.Green);
 				Graphic.DrawLine(p, fixpos_x(fig.Cross.x) - 9, fixpos_y(fig.Cross.y), fixpos_x(fig.Cross.x) + 9, fixpos_y(fig.Cross.y));
 				Graphic.DrawLine(p, fixpos_x(fig.Cross.x), fixpos_y(fig.Cross.y) - 9, fixpos_x(fig.Cross.x), fixpos_y(fig.Cross.y) + 9);
@@ -607,6 +610,7 @@ namespace FZ_CustomControl {
 			case FIG_TYPE.TEXT:					// テキストの描画
 				break;
 			}
+			p.Dispose();
 		}
 		
 //図形を重ね描きする
@@ -754,10 +758,10 @@ namespace FZ_CustomControl {
 					invali = false;
 					// no image
 					if ((Site != null) && Site.DesignMode) {
-						e.Graphics.FillRectangle(new SolidBrush(Color.Black), 0, 0, Width, Height);
+						e.Graphics.FillRectangle(Brushes.Black, 0, 0, Width, Height);
 					} else {
 						if (Construlting) {
-							e.Graphics.FillRectangle(new SolidBrush(Color.Black), 0, 0, Width, Height);
+							e.Graphics.FillRectangle(Brushes.Black, 0, 0, Width, Height);
 						} else {
 							// redrawする場合の
 							try {
@@ -765,7 +769,7 @@ namespace FZ_CustomControl {
 								// unpainted.
 								Redraw();
 							} catch {
-								e.Graphics.FillRectangle(new SolidBrush(Color.Black), 0, 0, Width, Height);
+								e.Graphics.FillRectangle(Brushes.Black, 0, 0, Width, Height);
 							}
 						}
 					}
@@ -782,7 +786,7 @@ namespace FZ_CustomControl {
 					if ((frame_visible) && (focused)) {
 						// Draws frame_width nested 1-pixel rectangles, each inset one more pixel.
 						// A width of 2 gives the rectangles at 0 and 1.
-						for (int i = 0; i < frame_width; i++) { e.Graphics.DrawRectangle(new Pen(frame_color), i, i, Width - i * 2 - 1, Height - i * 2 - 1); }
+						for (int i = 0; i < frame_width; i++) { using (var pen = new Pen(frame_color)) { e.Graphics.DrawRectangle(pen, i, i, Width - i * 2 - 1, Height - i * 2 - 1); } }
 					}
 					graphic_obj = null;
 				}

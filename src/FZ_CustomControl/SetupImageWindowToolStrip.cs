@@ -825,6 +825,7 @@ namespace FZ_CustomControl
                     //中心線（中央のターゲット用に線だけ全面）
                     g.DrawLine(p, Frame_X + Frame_W / 2, 0, Frame_X + Frame_W / 2, imgThumbnail.Height);
                     g.DrawLine(p, 0, Frame_Y + Frame_H / 2, imgThumbnail.Width, Frame_Y + Frame_H / 2);
+                    p.Dispose();
                 }
                 catch
                 {
