@@ -67,16 +67,22 @@ public class CheckBoxExTests
 	{
 		FZInterface.AddParameter(DATATYPE.UnitData, 0, "ReadOnlyParam", 1, "", false, false);
 		FZInterface.AddParameter(DATATYPE.UnitData, 0, "SameParam", 3, "", true, false);
+		FZInterface.AddParameter(DATATYPE.UnitData, 0, "NextParam", 0, "", true, false);
 		// Set-only parameters: with no value, reading them throws.
 		FZInterface.AddParameter(DATATYPE.UnitData, 0, "SetOnlyParam", null, "", true, false);
 		FZInterface.AddParameter(DATATYPE.UnitData, 0, "SetOnlyParam2", null, "", true, false);
 		using (var host = new Host())
 		{
 			// The read fails on the form's Load, then on the first UpdateTargetData; clicks still write.
+			// A box loaded after it on the same form still loads and writes.
+			var next = new CheckBoxEx { UnitNo = 0, DataIdent = "NextParam" };
 			host.Box.DataIdent = "SetOnlyParam";
+			host.Form.Controls.Add(next);
 			host.Show();
 			Host.Raise(host.Box, "OnClick", EventArgs.Empty);
 			Assert.Equal(1, Stored("SetOnlyParam"));
+			Host.Raise(next, "OnClick", EventArgs.Empty);
+			Assert.Equal(1, Stored("NextParam"));
 
 			host.Box.DataIdent = "SetOnlyParam2";
 			host.Box.UpdateTargetData();

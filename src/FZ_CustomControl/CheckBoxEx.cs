@@ -656,10 +656,15 @@ namespace FZ_CustomControl
 				else
 				{
 					// Forms that fail verifyFusionForm read the value here and then enable writes,
-					// also when the read fails.
+					// also when the read fails. A failed read does not stop the form's other Load
+					// handlers.
 					try
 					{
 						this.GetDataProc();
+					}
+					catch
+					{
+						// Not recorded because the error appears when it's associated to a control that is used only to set a parameter, instead of signalling an error
 					}
 					finally
 					{
