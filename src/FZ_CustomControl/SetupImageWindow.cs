@@ -9,7 +9,7 @@ namespace FZ_CustomControl {
 	public class SetupImageWindow : ImageWindowS {
 		
 		//変数
-		private bool Construlting = true;
+		private bool Constructing = true;
 		private bool invali;
 		
 		private Graphics graphic_obj;
@@ -58,7 +58,7 @@ namespace FZ_CustomControl {
 
 			// Cleared only at the end. Until then OnPaint paints black and OnResize skips the
 			// base, so nothing uses half-built state.
-			Construlting = false;
+			Constructing = false;
 		}
 
 		// プロパティ
@@ -760,7 +760,7 @@ namespace FZ_CustomControl {
 					if ((Site != null) && Site.DesignMode) {
 						e.Graphics.FillRectangle(Brushes.Black, 0, 0, Width, Height);
 					} else {
-						if (Construlting) {
+						if (Constructing) {
 							e.Graphics.FillRectangle(Brushes.Black, 0, 0, Width, Height);
 						} else {
 							// redrawする場合の
@@ -809,7 +809,7 @@ namespace FZ_CustomControl {
 			if (Site != null && Site.DesignMode) {
 				return;
 			}
-			if (Construlting == false) { 
+			if (Constructing == false) { 
 				base.OnResize(e);
 			}
 		}

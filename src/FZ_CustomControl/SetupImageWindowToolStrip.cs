@@ -19,7 +19,7 @@ namespace FZ_CustomControl
         /// Stays true until the constructor ends, so the ThumbnailVisible setup during construction
         /// does not run the unitNo/subNo setup in InitThumbnailWindow.
         /// </summary>
-        private bool Construlting = true;
+        private bool Constructing = true;
         private int m_moveLength = 20;
         private Size m_thumbnailMaximumSize = new Size(0,129);
 
@@ -39,7 +39,7 @@ namespace FZ_CustomControl
             interval = 100;
             pushMargin = 500;
             this.ThumbnailVisible = false;
-            Construlting = false;
+            Constructing = false;
 
             // Registered on the inner TextBox so Tab reaches txtZoomScale_KeyDown (see
             // txtZoomScale_PreviewKeyDown) instead of being used for focus navigation.
@@ -663,7 +663,7 @@ namespace FZ_CustomControl
             // The thumbnail is hidden whenever the target changes or the form loads. The user has
             // to reopen it.
             this.ThumbnailVisible = false;
-            if (IsBinding() && !Construlting)
+            if (IsBinding() && !Constructing)
             {
                 if (this.Site == null || !this.Site.DesignMode)
                 {
