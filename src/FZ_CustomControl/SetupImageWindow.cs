@@ -501,11 +501,10 @@ namespace FZ_CustomControl {
 			case FIG_TYPE.LINE:					// 線分の描画
 				Graphic.DrawLine(p, fixpos_x(fig.Line.x1), fixpos_y(fig.Line.y1), fixpos_x(fig.Line.x2), fixpos_y(fig.Line.y2));
 				if (fig.Line.arrow) {
-					// This is the line length, not an angle. The arrow starts 10 units past the
-					// far end of the line, along its direction.
-					var ang = (int)Math.Sqrt(Math.Pow(fig.Line.y2 - fig.Line.y1 , 2)  + Math.Pow(fig.Line.x2 - fig.Line.x1, 2) );
+					// The arrow starts 10 units past the far end of the line, along its direction.
+					var lineLength = (int)Math.Sqrt(Math.Pow(fig.Line.y2 - fig.Line.y1 , 2)  + Math.Pow(fig.Line.x2 - fig.Line.x1, 2) );
 					th = Math.Atan2(fig.Line.y2 - fig.Line.y1, fig.Line.x2 - fig.Line.x1) - (Math.PI / 2.0);
-					DrawArrow(Graphic, p, new Point(fig.Line.x1, fig.Line.y1), ang+10, th, ARROW_LENGTH);
+					DrawArrow(Graphic, p, new Point(fig.Line.x1, fig.Line.y1), lineLength+10, th, ARROW_LENGTH);
 				}
 				break;
 			
@@ -538,9 +537,9 @@ namespace FZ_CustomControl {
 				Graphic.DrawLine(p, fixpos_x(fig.LineW.x1 - xo), fixpos_y(fig.LineW.y1 - yo), fixpos_x(fig.LineW.x1 + xo), fixpos_y(fig.LineW.y1 + yo));
 				Graphic.DrawLine(p, fixpos_x(fig.LineW.x2 - xo), fixpos_y(fig.LineW.y2 - yo), fixpos_x(fig.LineW.x2 + xo), fixpos_y(fig.LineW.y2 + yo));
 				if (fig.LineW.arrow) {	
-					double ang = (int)Math.Sqrt(Math.Pow(fig.LineW.y2-fig.LineW.y1, 2)  + Math.Pow(fig.LineW.x2 - fig.LineW.x1, 2) );				
+					double lineLength = (int)Math.Sqrt(Math.Pow(fig.LineW.y2-fig.LineW.y1, 2)  + Math.Pow(fig.LineW.x2 - fig.LineW.x1, 2) );				
 					th = Math.Atan2(fig.LineW.y2 - fig.LineW.y1, fig.LineW.x2 - fig.LineW.x1) - (Math.PI / 2.0);
-					DrawArrow(Graphic, p, new Point(fig.LineW.x1, fig.LineW.y1), ang + 10, th, ARROW_LENGTH);
+					DrawArrow(Graphic, p, new Point(fig.LineW.x1, fig.LineW.y1), lineLength + 10, th, ARROW_LENGTH);
 				}
 				break;
 			

@@ -488,8 +488,8 @@ namespace FZ_CustomControl
                 double curScale = imgMain.Target.GetMagnification;
                 // Typed zooms are anchored on the centre of the image window, the same anchor the
                 // zoom buttons use.
-                Point anker = new Point(imgMain.Target.Width / 2, imgMain.Target.Height / 2);
-                imgMain.Zoom(scale, curScale, anker);
+                Point anchor = new Point(imgMain.Target.Width / 2, imgMain.Target.Height / 2);
+                imgMain.Zoom(scale, curScale, anchor);
             }
         }
 
