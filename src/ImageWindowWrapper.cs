@@ -158,7 +158,7 @@ public class ImageWindowWrapper
     /// </summary>
     /// <param name="after">Magnification to change</param>
     /// <param name="before">Current magnification</param>
-    /// <param name="centerPoint">Zoomed center pointuh</param>
+    /// <param name="centerPoint">Zoomed center point</param>
     public void Zoom(double after, double before, Point centerPoint)
     {
         // This keeps the image point under centerPoint fixed on screen. For example, with origin.X

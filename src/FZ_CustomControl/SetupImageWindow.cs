@@ -155,9 +155,7 @@ namespace FZ_CustomControl {
 			// A magnification of -1 is passed to the base as the fit setting; the origin is reset
 			// to the top-left.
 			magnification = -1;
-			var posX = 0;
-			var posY = 0;
-			origin = new Point(posX, posY);
+			origin = new Point(0, 0);
 			Refresh();
 		}
 
